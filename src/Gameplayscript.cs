@@ -220,6 +220,7 @@ public class Gameplayscript : MonoBehaviour
             oneVSoneObjects[GameConstants.onevsoneobject - 1].SetActive(true);
             OneVSOne.SetActive(true);
             enemyCheatScript = enemyCheatPartner.GetComponent<EnemyCheatPartner>();
+            CheatPartner.inflictorOfPlayer = enemy1VS1Players[GameConstants.onevsoneobject - 1];
             playerPotraits[GameConstants.carNo - 1].SetActive(true);
             enemyWaveSysytem = GameObject.FindGameObjectWithTag("EnemyWaveSystem");
 

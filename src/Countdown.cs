@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// the match timer
+public class Countdown : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UnitAnimator : MonoBehaviour
+{
+    public void SetAnimatorBool(string name, bool state)
+    {
+        GetComponent<Animator>().SetBool(name, state);
+    }
+}
