@@ -53,14 +53,13 @@ public static class Host
     {
         var target = Get(obj);
         if (target == null) return;
-        var script = target.GetComponents<Component>().FirstOrDefault(c => c.GetType().GetMethod(method, members) != null);
+        var (script, m) = target.GetComponents<Component>().Select(c => (c, c.GetType().GetMethod(method, members))).FirstOrDefault(p => p.Item2 != null);
         if (script == null)
         {
             Debug.Log("no method " + method + " on " + obj);
             return;
         }
         Debug.Log("click " + obj + " " + method + (arg == null ? "" : " " + arg));
-        var m = script.GetType().GetMethod(method, members);
         var ps = m.GetParameters();
         if (Engine.Invoke(m, script, ps.Length == 0 ? null : new[] { Value(ps[0].ParameterType, arg) }) is IEnumerator routine)
             ((MonoBehaviour)script).StartCoroutine(routine);

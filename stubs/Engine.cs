@@ -182,8 +182,9 @@ namespace UnityEngine
         public static void Step()
         {
             frame++;
-            Time.deltaTime = (float)(frameTime * Time.timeScale);
-            now += frameTime * Time.timeScale;
+            double scaled = frameTime * Time.timeScale;
+            Time.deltaTime = (float)scaled;
+            now += scaled;
             var due = later;
             later = new List<Action>();
             foreach (var a in due) a();
@@ -193,7 +194,7 @@ namespace UnityEngine
                 b.started = true;
                 if (Call(b, "Start") is IEnumerator e) b.StartCoroutine(e);
             }
-            for (fixedTime += frameTime * Time.timeScale; fixedTime > frameTime - 1e-6; fixedTime -= frameTime) Each("FixedUpdate");
+            for (fixedTime += scaled; fixedTime > frameTime - 1e-6; fixedTime -= frameTime) Each("FixedUpdate");
             Each("Update");
             foreach (var r in routines.ToArray())
                 if (!r.dead && r.frame < frame && now + 1e-6 >= r.wake) Advance(r);
