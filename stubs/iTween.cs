@@ -17,6 +17,8 @@ public class iTween : MonoBehaviour
     string kind;
     Hashtable args;
     Vector3 from, by;
+    EaseType ease;
+    LoopType loop;
     float time, delay, elapsed;
     bool begun, local, back;
 
@@ -48,6 +50,8 @@ public class iTween : MonoBehaviour
         tween.args = args;
         tween.time = tween.Number("time", 1);
         tween.delay = tween.Number("delay", 0);
+        tween.ease = tween.Choice<EaseType>("easetype");
+        tween.loop = tween.Choice<LoopType>("looptype");
     }
 
     float Number(string key, float otherwise) => args.ContainsKey(key) ? Convert.ToSingle(args[key]) : otherwise;
@@ -76,7 +80,7 @@ public class iTween : MonoBehaviour
         float done = Mathf.Clamp(elapsed / time, 0, 1);
         Apply(Ease(back ? 1 - done : done));
         if (done < 1) return;
-        if (Choice<LoopType>("looptype") == LoopType.pingPong)
+        if (loop == LoopType.pingPong)
         {
             back = !back;
             elapsed = 0;
@@ -98,7 +102,7 @@ public class iTween : MonoBehaviour
     float Ease(float t)
     {
         const float overshoot = 1.70158f * 1.525f;
-        switch (Choice<EaseType>("easetype"))
+        switch (ease)
         {
             case EaseType.easeInOutExpo:
                 return t <= 0 || t >= 1 ? t : t < 0.5f ? MathF.Pow(2, 20 * t - 10) / 2 : (2 - MathF.Pow(2, 10 - 20 * t)) / 2;
