@@ -140,8 +140,8 @@ public class Gameplayscript : MonoBehaviour
             if (currentplayer.player.GetComponent<HealthSystem>().CurrentHp <= 25 && isloaded && videoUpdateCheck && GameConstants.isGameStarted)
             {
                 RewardedvideoDialogue.SetActive(true);
-                // Pausing with timeScale 0 holds the match until Revive_No or the video reward
-                // sets it back to 1.
+                // Pausing with timeScale 0 holds the match until Revive_No, or the video's reward,
+                // close or failure, sets it back to 1.
                 Time.timeScale = 0f;
                 videoUpdateCheck = false;
             }
@@ -474,6 +474,8 @@ public class Gameplayscript : MonoBehaviour
         soundManager_Script.PlayAudioClip("buttonClick");
 		if (MainMenuScript.removeaddsStatus == 0) {
 			MoPubManager.Show_RewardedVideo ();
+		} else {
+			Time.timeScale = 1f;
 		}
         RewardedvideoDialogue.SetActive(false);
     }
@@ -494,6 +496,8 @@ public class Gameplayscript : MonoBehaviour
 		if (MainMenuScript.removeaddsStatus == 0) {
 			MoPubManager.onRewardedVideoLoadedEvent += isLoaded;
 			MoPubManager.onRewardedVideoReceivedRewardEvent += RewardAfterVideoComplete;
+			MoPubManager.onRewardedVideoFailedToPlayEvent += ResumeAfterVideo;
+			MoPubManager.onRewardedVideoClosedEvent += ResumeAfterVideo;
 		}
     }
 
@@ -502,6 +506,8 @@ public class Gameplayscript : MonoBehaviour
 		if (MainMenuScript.removeaddsStatus == 0) {
 			MoPubManager.onRewardedVideoLoadedEvent -= isLoaded;
 			MoPubManager.onRewardedVideoReceivedRewardEvent -= RewardAfterVideoComplete;
+			MoPubManager.onRewardedVideoFailedToPlayEvent -= ResumeAfterVideo;
+			MoPubManager.onRewardedVideoClosedEvent -= ResumeAfterVideo;
 		}
     }
 
@@ -524,9 +530,18 @@ public class Gameplayscript : MonoBehaviour
         Time.timeScale = 1f;
     }
 
+    // a skipped or failed video pays no reward, but the match goes on
+    public void ResumeAfterVideo(string adUnitId)
+    {
+        Time.timeScale = 1f;
+    }
+
     public void ShowVideo()
     {
 		MoPubManager.Show_RewardedVideo ();
+		if (MainMenuScript.removeaddsStatus != 0) {
+			Time.timeScale = 1f;
+		}
         RewardedvideoDialogue.SetActive(false);
     }
 

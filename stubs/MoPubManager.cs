@@ -1,5 +1,6 @@
 // Stand-in for the MoPub ad service's manager: no ad is fetched or shown. Each call prints one line of
-// what the ad does, and the service answers (loaded, reward) a frame after the call, as the network would.
+// what the ad does, and the service answers (loaded, reward and closed, failed to play) a frame after the
+// call, as the network would.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,6 +17,8 @@ public static class MoPubManager
 
     public static event Action<string> onRewardedVideoLoadedEvent;
     public static event Action<RewardedVideoData> onRewardedVideoReceivedRewardEvent;
+    public static event Action<string> onRewardedVideoFailedToPlayEvent;
+    public static event Action<string> onRewardedVideoClosedEvent;
 
     static readonly HashSet<string> loaded = new HashSet<string>();
 
@@ -36,6 +39,7 @@ public static class MoPubManager
         if (!loaded.Remove(rewardedVideo_Id))
         {
             Say(rewardedVideo_Id + " not loaded: nothing shown");
+            Engine.Later(() => onRewardedVideoFailedToPlayEvent?.Invoke(rewardedVideo_Id));
             return;
         }
         Say(rewardedVideo_Id + " shown");
@@ -43,6 +47,7 @@ public static class MoPubManager
         {
             Say(rewardedVideo_Id + " watched: reward");
             onRewardedVideoReceivedRewardEvent?.Invoke(new RewardedVideoData { adUnitId = rewardedVideo_Id });
+            onRewardedVideoClosedEvent?.Invoke(rewardedVideo_Id);
         });
     }
 

@@ -225,6 +225,28 @@ public class MatchTests : GameTest
     }
 
     [Fact]
+    public void Revive_Yes_brings_time_back_when_the_video_fails_or_ads_are_off()
+    {
+        LevelMatch();
+        Run("click GamePlayScript ShowVideo", "wait 0.02");
+        Gameplayscript.isloaded = true;
+        Run("set Player1(Clone) CurrentHp 20", "wait 0.02", "click GamePlayScript Revive_Yes");
+        Assert.Contains("rewarded-video not loaded", Log);
+        Assert.Equal(1, Time.timeScale);
+
+        // the video still counts as loaded when all levels are unlocked and ads go off
+        Run("load MainMenu", "click MainMenuScript Play", "wait 2", "click levelSelection_UI UnlockAllLevels");
+        LevelMatch();
+        Run("set Player1(Clone) CurrentHp 20", "wait 0.02");
+        Assert.Equal(0, Time.timeScale);
+        Run("click GamePlayScript Revive_Yes");
+        Assert.Equal(1, Time.timeScale);
+        LevelMatch();
+        Run("set Player1(Clone) CurrentHp 20", "wait 0.02", "click GamePlayScript ShowVideo", "wait 0.02");
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
     public void DisableGO_hides_the_object_it_is_handed()
     {
         LevelMatch();
