@@ -25,7 +25,7 @@ public class NotificationHandler : MonoBehaviour
     //saved the date when the reward was claimed
     string savedDate = string.Empty;
     //time remaining for next reward
-    int timeForNext_Reward_Mint =240;
+    int timeForNext_Reward_Min =240;
     /// <summary>
     /// 240 minutes gives 240 * 60000 = 14,400,000 ms, well inside int range.
     /// </summary>
@@ -44,7 +44,7 @@ public class NotificationHandler : MonoBehaviour
     void Start()
     {
         //converting into miliseconds
-        timeForNext_Reward_MilSec = timeForNext_Reward_Mint * 60000;
+        timeForNext_Reward_MilSec = timeForNext_Reward_Min * 60000;
         //converting into miliseconds
         timeForMissed_Reward_MilSec = timeForMissed_Reward_Sec * 1000;
         //getting the saved date
@@ -75,11 +75,8 @@ public class NotificationHandler : MonoBehaviour
             // If parsing fails, savedtime stays DateTime.MinValue, so the difference is huge and
             // the reward unlocks at once.
             DateTime.TryParse(savedDate, out savedtime);
-            DateTime currentTime = DateTime.Now;
-            System.TimeSpan timeDifference = currentTime - savedtime;
-            double min = timeDifference.TotalMinutes;
             // Example: claimed at 10:00, the button comes back at or after 14:00 local time.
-            if (min >= timeForNext_Reward_Mint)
+            if ((DateTime.Now - savedtime).TotalMinutes >= timeForNext_Reward_Min)
             {
                 rewardButton.SetActive(true);
                 nextReward_TimeButton.SetActive(false);
@@ -96,11 +93,10 @@ public class NotificationHandler : MonoBehaviour
         nextReward_TimeButton.SetActive(true);
         // Saves the claim time before the notification, so the next wait starts from this click.
         Reset_RewardTimer();
-        int chips = PlayerPrefs.GetInt("cash");
         // Adds 1000 to the current cash; a missing key reads as 0.
-        PlayerPrefs.SetInt("cash", 1000 + chips);
+        PlayerPrefs.SetInt("cash", 1000 + PlayerPrefs.GetInt("cash"));
         //this will notify the user about the reward comming time
-        LocalNotification.SendNotification(1, (long)timeForNext_Reward_MilSec, gameTitle, hourlyReward_Text, new Color32(0xff, 0x44, 0x44, 255), true, true, true, null, "boing", "default");
+        LocalNotification.SendNotification(1, timeForNext_Reward_MilSec, gameTitle, hourlyReward_Text, new Color32(0xff, 0x44, 0x44, 255), true, true, true, null, "boing", "default");
 
         // Set last so a restart restores the waiting state.
         PlayerPrefs.SetInt("rewardbutton", 1);
@@ -140,7 +136,7 @@ public class NotificationHandler : MonoBehaviour
             {
                 // On pause, a 10,000 ms reminder about the waiting reward is scheduled under id 1,
                 // replacing the claim reminder.
-                LocalNotification.SendNotification(1, (long)timeForMissed_Reward_MilSec, gameTitle, missedReward_Text, new Color32(0xff, 0x44, 0x44, 255), true, true, true, null, "boing", "default");
+                LocalNotification.SendNotification(1, timeForMissed_Reward_MilSec, gameTitle, missedReward_Text, new Color32(0xff, 0x44, 0x44, 255), true, true, true, null, "boing", "default");
 
             }
             else//when the application is resume
