@@ -46,7 +46,7 @@ public class LevelSelectionScript : MonoBehaviour
         }
         InitialValue();
     }
-    int ii;
+    int pageIndex;
 
     /// <summary>
     /// A levelNo of 0 means nothing has been chosen yet, so level 1 is selected by default.
@@ -106,17 +106,17 @@ public class LevelSelectionScript : MonoBehaviour
     }
 
     /// <summary>
-    /// The page index ii runs from 0 to 3, and each step moves the strip 900 units. readyToClick
+    /// The page index runs from 0 to 3, and each step moves the strip 900 units. readyToClick
     /// blocks further taps until the tween calls makeReadyToClick.
     /// </summary>
     public void NextButton_OnClick()
     {
         soundManager_Script.PlayAudioClip("buttonClick");
         prevLevel_Button.GetComponent<Image>().color = Color.white;
-        if (ii < 3 && readyToClick)
+        if (pageIndex < 3 && readyToClick)
         {
-            ii++;
-            if (ii == 3)
+            pageIndex++;
+            if (pageIndex == 3)
             {
                 nextLevel_Button.GetComponent<Image>().color = Color.gray;
             }
@@ -130,10 +130,10 @@ public class LevelSelectionScript : MonoBehaviour
     {
         soundManager_Script.PlayAudioClip("buttonClick");
         nextLevel_Button.GetComponent<Image>().color = Color.white;
-        if (ii > 0 && readyToClick)
+        if (pageIndex > 0 && readyToClick)
         {
-            ii--;
-            if (ii == 0)
+            pageIndex--;
+            if (pageIndex == 0)
             {
                 prevLevel_Button.GetComponent<Image>().color = Color.gray;
             }
@@ -180,7 +180,7 @@ public class LevelSelectionScript : MonoBehaviour
         // levels unlocked that is 10 entries.
         for (int a = 1; a <= UnLockedLevelNumber; a++)
         {
-            locked_Images[a - 1].gameObject.GetComponent<Image>().sprite = unlock;
+            locked_Images[a - 1].GetComponent<Image>().sprite = unlock;
         }
     }
 
