@@ -111,8 +111,6 @@ public class OneVSOne_UI : MonoBehaviour {
         
         enemyarray[index - 1].SetActive(true);
 
-        enemyarray[index - 1].SetActive(true);
-
         
     }
     IEnumerator enemyanimdelay(float delay, int index, int lastanim)
