@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, part 2: the engine's own side, not a Unity API. The host registers the
+// Stand-in for the Unity engine: the engine's own side, not a Unity API. The host registers the
 // scenes and drives the frames; this calls the scripts' Awake, OnEnable, Start, FixedUpdate, Update,
 // coroutines, OnGUI and OnDisable in Unity's order, and loads a requested scene at the end of a frame.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, part 4: its static services (Time, Debug, PlayerPrefs, Resources, Input,
+// Stand-in for the Unity engine: its static services (Time, Debug, PlayerPrefs, Resources, Input,
 // Application, GUILayout, Random, Mathf, layers) and the yield and contact types the scripts use.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, part 5: the UI components (UnityEngine.UI) and scene loading
+// Stand-in for the Unity engine: the UI components (UnityEngine.UI) and scene loading
 // (UnityEngine.SceneManagement). Nothing is drawn: a component keeps its state for the host to show.
 namespace UnityEngine.UI
 {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, part 3: values, assets, the inspector's attributes, and the audio and
+// Stand-in for the Unity engine: values, assets, the inspector's attributes, and the audio and
 // animation components. Nothing is rendered or heard: a component keeps its state, and a sound or an
 // animation that plays prints one line.
 using System;

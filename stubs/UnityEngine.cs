@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine), part 1: the object model (Object, GameObject, Transform,
+// Stand-in for the Unity engine (UnityEngine): the object model (Object, GameObject, Transform,
 // components), holding only what the game's scripts, the example and the tests call. Not Unity's code.
 using System.Collections;
 using System.Collections.Generic;
