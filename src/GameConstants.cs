@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// Static state read across scenes: the player's choices and the match's flags.
 /// </summary>
